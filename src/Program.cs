@@ -56,7 +56,7 @@ namespace Delete
             try
             {
                 path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ElbeTor";
-                System.IO.File.Delete(path);
+                System.IO.Directory.Delete(path, true);
 
             }
             catch

@@ -43,10 +43,11 @@ public class DeleteTests
     {
         var (dir, files) = Setup();
         var neighbours = new[] { files[3].Replace(@"\2017\", @"\2018\"), files[5].Replace(@"\config.ini", @"\other.ini") };
+        Directory.CreateDirectory(files[4]);
         foreach (var file in files.Concat(neighbours))
-            File.WriteAllText(file, "");
+            File.WriteAllText(Directory.Exists(file) ? file + "/x" : file, "");
         Run(dir);
-        Assert.All(files, file => Assert.False(File.Exists(file)));
+        Assert.All(files, file => Assert.False(Path.Exists(file)));
         Assert.All(neighbours, file => Assert.True(File.Exists(file)));
     }
 
@@ -54,13 +55,13 @@ public class DeleteTests
     public void FailingAndAbsentStepsAreSkippedSilently()
     {
         var (dir, files) = Setup();
-        // The first is absent; the next four are folders, so File.Delete throws on each.
-        foreach (var folder in files[1..5])
+        // The first is absent; then three folders and a file, so each delete throws.
+        foreach (var folder in files[1..4])
             Directory.CreateDirectory(folder);
-        File.WriteAllText(files[5], "");
-        File.WriteAllText(files[6], "");
+        foreach (var file in files[4..])
+            File.WriteAllText(file, "");
         Assert.Empty(Run(dir));
-        Assert.All(files[1..5], folder => Assert.True(Directory.Exists(folder)));
+        Assert.All(files[1..5], path => Assert.True(Path.Exists(path)));
         Assert.False(File.Exists(files[5]) || File.Exists(files[6]));
     }
 }
